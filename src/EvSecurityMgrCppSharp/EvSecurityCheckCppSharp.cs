@@ -181,7 +181,7 @@ namespace EvSecurityMgrCppSharp
         /// <param name="srcClientId">(Restored) Source Client Id.</param>
         /// <param name="appTypeId"> (Restored) Source App Type Id.</param>
         /// <returns> -1 (NOT_SUPPORTED) ,0(RST_FALSE),1(RST_TRUE).</returns>    
-        private RstOverwriteFlags canOverwriteData(uint userId, uint commCellId, uint srcClientId, uint appTypeId)
+        public RstOverwriteFlags canOverwriteData(uint userId, uint commCellId, uint srcClientId, uint appTypeId)
         {
             RstOverwriteFlags iRet;
 
@@ -318,7 +318,7 @@ namespace EvSecurityMgrCppSharp
         /// <param name="commCellId">CommCell ID</param>
         /// <param name="workflowId">id of the workflow on which this permission is to checked.</param>
         /// <returns>True if the user has permission</returns>
-        private bool canManageWorkflow(uint userId, uint commCellId, uint workflowId)
+        public bool canManageWorkflow(uint userId, uint commCellId, uint workflowId)
         {
             int iRet = 0;
 
@@ -963,7 +963,7 @@ namespace EvSecurityMgrCppSharp
         }
 
         /// <summary>
-        /// Check whether the user may initiate an OnDemand LM upload. This check is not supported and always denies.
+        /// Check whether the user may initiate an OnDemand LM upload.
         /// </summary>
         /// <param name="userId">User ID to be checked</param>
         /// <param name="commcellId">CommCell ID of the user</param>
@@ -971,10 +971,26 @@ namespace EvSecurityMgrCppSharp
         /// <param name="stagingArea">Staging area of the LM upload</param>
         /// <param name="clientId"> Client ID on which the LM has to run</param>
         /// <param name="LMPolicyId"> LM policy ID corresponding to the LM template policy</param>
-        /// <returns>Always false</returns>
+        /// <returns>True if the user is allowed, otherwise false</returns>
         public bool canPerformOnDemandLMUpload(uint userId, uint commcellId, uint templateId, ref string stagingArea, ref int clientId, ref int LMPolicyId)
         {
-            return false;
+            int iRet = 0;
+            StringBuilder stagingLocation = new StringBuilder(1024);
+
+            if (Util.IsWindows())
+                iRet = EvSecurityCheckCppSharp_Win.evSecurityCheckCanPerformOnDemandLMUpload(m_EvSecurityCheckObj, userId, commcellId, templateId, ref clientId, ref LMPolicyId, stagingLocation, 1024);
+            else
+                iRet = EvSecurityCheckCppSharp_Nix.evSecurityCheckCanPerformOnDemandLMUpload(m_EvSecurityCheckObj, userId, commcellId, templateId, ref clientId, ref LMPolicyId, stagingLocation, 1024);
+
+            GC.KeepAlive(this);
+
+            if (iRet > 0)
+            {
+                stagingArea = stagingLocation.ToString();
+                return true;
+            }
+            else
+                return false;
         }
 
         /// <summary>
