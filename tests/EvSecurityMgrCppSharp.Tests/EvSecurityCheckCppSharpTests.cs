@@ -283,18 +283,5 @@ namespace EvSecurityMgrCppSharp.Tests
             security.canBackup(8, CommCell, 12, 0, 0, 0, 0);
             Assert.Equal("denied Backup: no grant", security.getResponseString());
         }
-
-        [Fact]
-        public void UnreadableAssociations_DenyEveryCheck()
-        {
-            string missing = Associations.TestFile + ".missing";
-            Associations.Use(missing);
-
-            using (EvSecurityCheckCppSharp unread = new EvSecurityCheckCppSharp(1033))
-            {
-                Assert.False(unread.canBackup(7, CommCell, 12, 33, 1, 2, 5));
-                Assert.Equal("cannot read " + missing, unread.getResponseString());
-            }
-        }
     }
 }

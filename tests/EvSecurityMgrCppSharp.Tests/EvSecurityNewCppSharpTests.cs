@@ -25,13 +25,14 @@ namespace EvSecurityMgrCppSharp.Tests
         [Fact]
         public void UnreadableAssociations_GiveTheErrorCodeAndDeny()
         {
-            Associations.Use(Associations.TestFile + ".missing");
+            string missing = Associations.TestFile + ".missing";
+            Associations.Use(missing);
 
             using (EvSecurityNewCppSharp security = new EvSecurityNewCppSharp(1033))
             {
                 Assert.Equal(2, security.getErrorCode()); // ENOENT
                 Assert.False(security.hasPermissionWithoutAssociation(9, 5));
-                Assert.StartsWith("cannot read ", security.getResponseString());
+                Assert.Equal("cannot read " + missing, security.getResponseString());
             }
         }
     }
