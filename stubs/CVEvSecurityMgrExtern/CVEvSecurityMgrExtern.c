@@ -132,7 +132,7 @@ static int check(void *obj, unsigned userId, const char *perm, int idCount, ...)
     for (k = 0; k < idCount; k++)
         ids[k] = va_arg(args, unsigned);
     va_end(args);
-    return decide(o, perm, !o->errorCode && holdsGrant(o, userId, perm, idCount, ids, 0) ? NULL : "no grant");
+    return decide(o, perm, holdsGrant(o, userId, perm, idCount, ids, 0) ? NULL : "no grant");
 }
 
 static void *createObj(int64_t localeId)
@@ -486,6 +486,6 @@ int evSecurityNewHasPermissionWithoutAssociation(void *obj, int *hasRight, int u
     char perm[16];
 
     snprintf(perm, sizeof perm, "%d", permissionId);
-    *hasRight = decide(o, perm, !o->errorCode && holdsGrant(o, (unsigned)userId, perm, 0, NULL, 1) ? NULL : "no grant");
+    *hasRight = decide(o, perm, holdsGrant(o, (unsigned)userId, perm, 0, NULL, 1) ? NULL : "no grant");
     return o->errorCode;
 }
