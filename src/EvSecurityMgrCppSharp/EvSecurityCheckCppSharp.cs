@@ -917,7 +917,16 @@ namespace EvSecurityMgrCppSharp
         /// <returns> True : If user has permission to view the share. False : otherwise.</returns>
         public bool canViewShare(uint userId, uint commCellId, uint shareId)
         {
-            return canViewShareIncludingExcluded(userId, commCellId, shareId);
+            bool iRet;
+
+            if (Util.IsWindows())
+                iRet = EvSecurityCheckCppSharp_Win.evSecurityCheckCanViewShare(m_EvSecurityCheckObj, userId, commCellId, shareId, 0) > 0;
+            else
+                iRet = EvSecurityCheckCppSharp_Nix.evSecurityCheckCanViewShare(m_EvSecurityCheckObj, userId, commCellId, shareId, 0) > 0;
+
+            GC.KeepAlive(this);
+
+            return iRet;
         }
 
         /// <summary>
