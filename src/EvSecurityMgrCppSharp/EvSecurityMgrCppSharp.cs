@@ -5,7 +5,7 @@ namespace EvSecurityMgrCppSharp
 {
     public class EvSecurityMgrCppSharp : IDisposable
     {
-        internal static class EvSecurityCheckCppSharp_Nix
+        internal static class EvSecurityMgrCppSharp_Nix
         {
             private const String libPath = "../Base64/libCVEvSecurityMgrExtern.so";
 
@@ -65,7 +65,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 m_EvSecurityMgrObj = EvSecurityMgrCppSharp_Win.createEvSecurityMgrObj(localeId);
             else
-                m_EvSecurityMgrObj = EvSecurityCheckCppSharp_Nix.createEvSecurityMgrObj(localeId);
+                m_EvSecurityMgrObj = EvSecurityMgrCppSharp_Nix.createEvSecurityMgrObj(localeId);
         }
         ~EvSecurityMgrCppSharp()
         {
@@ -79,7 +79,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrGetLocaleID(m_EvSecurityMgrObj);
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrGetLocaleID(m_EvSecurityMgrObj);
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrGetLocaleID(m_EvSecurityMgrObj);
             
             GC.KeepAlive(this);
             return retValue;
@@ -91,7 +91,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrCanManageReports(m_EvSecurityMgrObj, userId, commCellId) > 0 ? true : false;
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrCanManageReports(m_EvSecurityMgrObj, userId, commCellId) > 0 ? true : false;
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrCanManageReports(m_EvSecurityMgrObj, userId, commCellId) > 0 ? true : false;
             
             GC.KeepAlive(this);
             return retValue;
@@ -103,7 +103,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrCanExecuteWorkflow(m_EvSecurityMgrObj, userId, commCellId, workflowId) > 0 ? true : false;
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrCanExecuteWorkflow(m_EvSecurityMgrObj, userId, commCellId, workflowId) > 0 ? true : false;
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrCanExecuteWorkflow(m_EvSecurityMgrObj, userId, commCellId, workflowId) > 0 ? true : false;
             
             GC.KeepAlive(this);
             return retValue;
@@ -115,7 +115,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrCanManageWorkflow(m_EvSecurityMgrObj, userId, commCellId, workflowId) > 0 ? true : false;
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrCanManageWorkflow(m_EvSecurityMgrObj, userId, commCellId, workflowId) > 0 ? true : false;
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrCanManageWorkflow(m_EvSecurityMgrObj, userId, commCellId, workflowId) > 0 ? true : false;
             
             GC.KeepAlive(this);
             return retValue;
@@ -127,7 +127,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrCanAdminLibrary(m_EvSecurityMgrObj, userId, commCellId, libraryId) > 0 ? true : false;
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrCanAdminLibrary(m_EvSecurityMgrObj, userId, commCellId, libraryId) > 0 ? true : false;
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrCanAdminLibrary(m_EvSecurityMgrObj, userId, commCellId, libraryId) > 0 ? true : false;
             
             GC.KeepAlive(this);
             return retValue;
@@ -139,7 +139,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrUserHasCapability(m_EvSecurityMgrObj, userId, capabilityId) > 0 ? true : false;
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrUserHasCapability(m_EvSecurityMgrObj, userId, capabilityId) > 0 ? true : false;
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrUserHasCapability(m_EvSecurityMgrObj, userId, capabilityId) > 0 ? true : false;
             
             GC.KeepAlive(this);
             return retValue;
@@ -151,7 +151,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrCanManageApplication(m_EvSecurityMgrObj, userId, commCellId, clientId, appTypeId, instanceId, backupSetId, subClientId) > 0 ? true : false;
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrCanManageApplication(m_EvSecurityMgrObj, userId, commCellId, clientId, appTypeId, instanceId, backupSetId, subClientId) > 0 ? true : false;
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrCanManageApplication(m_EvSecurityMgrObj, userId, commCellId, clientId, appTypeId, instanceId, backupSetId, subClientId) > 0 ? true : false;
             
             GC.KeepAlive(this);
             return retValue;
@@ -163,7 +163,7 @@ namespace EvSecurityMgrCppSharp
             if (Util.IsWindows())
                 retValue = EvSecurityMgrCppSharp_Win.evSecurityMgrCanAdministerUser(m_EvSecurityMgrObj, userId, commCellId) > 0 ? true : false;
             else
-                retValue = EvSecurityCheckCppSharp_Nix.evSecurityMgrCanAdministerUser(m_EvSecurityMgrObj, userId, commCellId) > 0 ? true : false;
+                retValue = EvSecurityMgrCppSharp_Nix.evSecurityMgrCanAdministerUser(m_EvSecurityMgrObj, userId, commCellId) > 0 ? true : false;
            
             GC.KeepAlive(this);
             return retValue;
@@ -176,7 +176,7 @@ namespace EvSecurityMgrCppSharp
                 if (Util.IsWindows())
                     EvSecurityMgrCppSharp_Win.deleteEvSecurityMgrObj(m_EvSecurityMgrObj);
                 else
-                    EvSecurityCheckCppSharp_Nix.deleteEvSecurityMgrObj(m_EvSecurityMgrObj);
+                    EvSecurityMgrCppSharp_Nix.deleteEvSecurityMgrObj(m_EvSecurityMgrObj);
                 
                 isDisposed = true;
             }
