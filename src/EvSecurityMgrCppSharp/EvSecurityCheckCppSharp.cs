@@ -1148,7 +1148,7 @@ namespace EvSecurityMgrCppSharp
             //the method name is marked with DLL import so that the runtime knows
             //that this method is not implemented in the managed code.
             [DllImport(libPath, EntryPoint = "createEvSecurityCheckObj")]
-            public static extern IntPtr createEvSecurityCheckObj(Int64 locleId);
+            public static extern IntPtr createEvSecurityCheckObj(Int64 localeId);
 
             [DllImport(libPath, EntryPoint = "deleteEvSecurityCheckObj")]
             public static extern void deleteEvSecurityCheckObj(IntPtr obj);
@@ -1229,7 +1229,7 @@ namespace EvSecurityMgrCppSharp
             public static extern int evSecurityCheckCanEditLMSchedule(IntPtr obj, uint userId, uint commcellId, uint monitoringPolicyId, uint taskId);
 
             [DllImport(libPath, EntryPoint = "evSecurityCheckCanDeleteLMSchedule")]
-            public static extern int evSecurityCheckCanDeleteLMSchedule(IntPtr obj, uint userId, uint commcellId, uint montoringPolicyId, uint taskId);
+            public static extern int evSecurityCheckCanDeleteLMSchedule(IntPtr obj, uint userId, uint commcellId, uint monitoringPolicyId, uint taskId);
 
             [DllImport(libPath, EntryPoint = "evSecurityCheckCanPerformUpload")]
             public static extern int evSecurityCheckCanPerformUpload(IntPtr obj, uint userId, uint commCellId, uint clientId, uint appTypeId, uint instanceId, uint backupSetId, uint subClientId);
@@ -1293,7 +1293,7 @@ namespace EvSecurityMgrCppSharp
             //the method name is marked with DLL import so that the runtime knows
             //that this method is not implemented in the managed code.
             [DllImport(libPath, EntryPoint = "createEvSecurityCheckObj")]
-            public static extern IntPtr createEvSecurityCheckObj(Int64 locleId);
+            public static extern IntPtr createEvSecurityCheckObj(Int64 localeId);
 
             [DllImport(libPath, EntryPoint = "deleteEvSecurityCheckObj")]
             public static extern void deleteEvSecurityCheckObj(IntPtr obj);
@@ -1374,7 +1374,7 @@ namespace EvSecurityMgrCppSharp
             public static extern int evSecurityCheckCanEditLMSchedule(IntPtr obj, uint userId, uint commcellId, uint monitoringPolicyId, uint taskId);
 
             [DllImport(libPath, EntryPoint = "evSecurityCheckCanDeleteLMSchedule")]
-            public static extern int evSecurityCheckCanDeleteLMSchedule(IntPtr obj, uint userId, uint commcellId, uint montoringPolicyId, uint taskId);
+            public static extern int evSecurityCheckCanDeleteLMSchedule(IntPtr obj, uint userId, uint commcellId, uint monitoringPolicyId, uint taskId);
 
             [DllImport(libPath, EntryPoint = "evSecurityCheckCanPerformUpload")]
             public static extern int evSecurityCheckCanPerformUpload(IntPtr obj, uint userId, uint commCellId, uint clientId, uint appTypeId, uint instanceId, uint backupSetId, uint subClientId);
