@@ -114,8 +114,7 @@ namespace EvSecurityMgrCppSharp
         {
             byte[] utf8 = new byte[size];
             System.Runtime.InteropServices.Marshal.Copy(sPtr, utf8, 0, (int)size);
-            String retString = System.Text.Encoding.UTF8.GetString(utf8);
-            return retString;
+            return System.Text.Encoding.UTF8.GetString(utf8);
         }
 
         internal static byte[] ManagedStrToUTF8ByteArray(string str)
